@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using HenizeSoftware.GameFX.TileMap;
+using TorteriaSoftware.GameFX.TileMap;
 
 namespace GameFX_Sample_Program
 {
@@ -8,22 +8,22 @@ namespace GameFX_Sample_Program
     {
         Floor = 100,
         Wall = 0,
-        SnakeHeadUp = 1,
-        SnakeHeadRight = 2,
-        SnakeHeadDown = 3,
-        SnakeHeadLeft = 4,
-        SnakeBodyCornerUL = 5,
-        SnakeBodyCornerUR = 6,
-        SnakeBodyCornerLR = 7,
-        SnakeBodyCornerLL = 8,
-        SnakeBodyUpDown = 9,
-        SnakeBodyLeftRight = 10,
-        SnakeTailUp = 11,
-        SnakeTailRight = 12,
-        SnakeTailDown = 13,
-        SnakeTailLeft = 14,
+        HeadUp = 1,
+        HeadRight = 2,
+        HeadDown = 3,
+        HeadLeft = 4,
+        BodyCornerUL = 5,
+        BodyCornerUR = 6,
+        BodyCornerLR = 7,
+        BodyCornerLL = 8,
+        BodyUpDown = 9,
+        BodyLeftRight = 10,
+        TailUp = 11,
+        TailRight = 12,
+        TailDown = 13,
+        TailLeft = 14,
         Food = 101,
-        Porkypine = 102
+        Porcupine = 102
     }
 
     public enum SnakeDirection : byte
@@ -81,16 +81,16 @@ namespace GameFX_Sample_Program
                 case SnakeDirection.Up:
                     // The tail starts one cell behind the head. A head at Y = 0 facing Down, or X
                     // = 0 facing Right, makes the ushort subtraction wrap around to 65535.
-                    _snake.AddLast(new Tile<SLThTile>(c.X, (ushort)(c.Y + 1), SLThTile.SnakeTailDown));
+                    _snake.AddLast(new Tile<SLThTile>(c.X, (ushort)(c.Y + 1), SLThTile.TailDown));
                     break;
                 case SnakeDirection.Right:
-                    _snake.AddLast(new Tile<SLThTile>((ushort)(c.X - 1), c.Y, SLThTile.SnakeTailLeft));
+                    _snake.AddLast(new Tile<SLThTile>((ushort)(c.X - 1), c.Y, SLThTile.TailLeft));
                     break;
                 case SnakeDirection.Down:
-                    _snake.AddLast(new Tile<SLThTile>(c.X, (ushort)(c.Y - 1), SLThTile.SnakeTailUp));
+                    _snake.AddLast(new Tile<SLThTile>(c.X, (ushort)(c.Y - 1), SLThTile.TailUp));
                     break;
                 case SnakeDirection.Left:
-                    _snake.AddLast(new Tile<SLThTile>((ushort)(c.X + 1), c.Y, SLThTile.SnakeTailRight));
+                    _snake.AddLast(new Tile<SLThTile>((ushort)(c.X + 1), c.Y, SLThTile.TailRight));
                     break;
                 default:
                     throw new ArgumentOutOfRangeException("SnakeDirection d of Snake(Coordinate c, SnakeDirection d) constructor");
@@ -176,9 +176,9 @@ namespace GameFX_Sample_Program
             SLThTile firstBody = CalcCellBeforeHead();
 
             // Tile values 0 to 34 count as obstacles and 35 or more as passable, so Floor (100)
-            // passes while Food and Porkypine must be named to raise a collision. A new tile value
+            // passes while Food and Porcupine must be named to raise a collision. A new tile value
             // lands on one side of this split by its number alone.
-            if ((byte)next.Value <= 34 || next.Value == SLThTile.Food || next.Value == SLThTile.Porkypine)
+            if ((byte)next.Value <= 34 || next.Value == SLThTile.Food || next.Value == SLThTile.Porcupine)
                 if (!eating)
                     OnColision(this, new SnakeEventArgs(next.Value, next.GetCoordinate()));
 
@@ -413,29 +413,29 @@ namespace GameFX_Sample_Program
                 {
                     case SnakeDirection.Up:
                     case SnakeDirection.Down:
-                        return SLThTile.SnakeBodyUpDown;
+                        return SLThTile.BodyUpDown;
                     case SnakeDirection.Right:
                     case SnakeDirection.Left:
-                        return SLThTile.SnakeBodyLeftRight;
+                        return SLThTile.BodyLeftRight;
                     default:
                         throw new InvalidOperationException("SnakeDirection enumeration set to invalid value.");
                 }
 
             else if (_currDir == SnakeDirection.Right && _prevDir == SnakeDirection.Up ||
                 _currDir == SnakeDirection.Down && _prevDir == SnakeDirection.Left)
-                return SLThTile.SnakeBodyCornerUL;
+                return SLThTile.BodyCornerUL;
 
             else if (_currDir == SnakeDirection.Down && _prevDir == SnakeDirection.Right ||
                 _currDir == SnakeDirection.Left && _prevDir == SnakeDirection.Up)
-                return SLThTile.SnakeBodyCornerUR;
+                return SLThTile.BodyCornerUR;
 
             else if (_currDir == SnakeDirection.Left && _prevDir == SnakeDirection.Down ||
                 _currDir == SnakeDirection.Up && _prevDir == SnakeDirection.Right)
-                return SLThTile.SnakeBodyCornerLR;
+                return SLThTile.BodyCornerLR;
 
             else if (_currDir == SnakeDirection.Up && _prevDir == SnakeDirection.Left ||
                 _currDir == SnakeDirection.Right && _prevDir == SnakeDirection.Down)
-                return SLThTile.SnakeBodyCornerLL;
+                return SLThTile.BodyCornerLL;
 
             #endregion
             else
@@ -473,16 +473,16 @@ namespace GameFX_Sample_Program
             // Right.
             if (last.X == secondToLast.X &&
                 last.Y < secondToLast.Y)
-                result = SLThTile.SnakeTailUp;
+                result = SLThTile.TailUp;
             if (last.X == secondToLast.X &&
                 last.Y >= secondToLast.Y)
-                result = SLThTile.SnakeTailDown;
+                result = SLThTile.TailDown;
             if (last.Y == secondToLast.Y &&
                 last.X < secondToLast.X)
-                result = SLThTile.SnakeTailLeft;
+                result = SLThTile.TailLeft;
             if (last.Y == secondToLast.Y &&
                 last.X >= secondToLast.X)
-                result = SLThTile.SnakeTailRight;
+                result = SLThTile.TailRight;
 
             return result;
         }
