@@ -323,9 +323,8 @@ namespace GameFX_Sample_Program
             gfxEngine.DefaultColor = Color.DarkCyan;
             InitColorDictionary();
 
-            // Random.Next excludes its upper bound, so the last row and column are never picked; a
-            // 25 by 25 map places food within 0 to 23.
-            food = new Coordinate((ushort)rnd.Next(0, map.Width - 1), (ushort)rnd.Next(0, map.Height - 1));
+            // Random.Next excludes its upper bound, so food can land on any cell.
+            food = new Coordinate((ushort)rnd.Next(0, map.Width), (ushort)rnd.Next(0, map.Height));
             map[food].Value = SLTh.Food;
 
             gfxEngine.DrawAllTiles();
@@ -389,11 +388,11 @@ namespace GameFX_Sample_Program
                 // Reaching this path finder's end means the snake is on the food.
                 if (snakeList[i].HeadCoordinate == pathFinderList[i].End)
                 {
-                    // Redraws until the cell is floor; a map with no free floor cell inside the
-                    // picked range never leaves this loop.
+                    // Redraws until the cell is floor; a map with no free floor cell never leaves
+                    // this loop.
                     do
                     {
-                        food = new Coordinate((ushort)rnd.Next(0, map.Width - 1), (ushort)rnd.Next(0, map.Height - 1));
+                        food = new Coordinate((ushort)rnd.Next(0, map.Width), (ushort)rnd.Next(0, map.Height));
                     } while (map[food].Value != SLTh.Floor);
 
                     // Every snake chases the same food, so all path finders are retargeted at

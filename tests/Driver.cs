@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.Reflection;
 using System.Windows.Forms;
+using TorteriaSoftware.GameFX.TileMap;
 using Xunit;
 
 // The window's jobs share one UI thread's worth of state, so tests run one at a time.
@@ -15,6 +17,24 @@ namespace GameFX_Sample_Program.Tests
     sealed class Driver : IDisposable
     {
         public readonly MainForm Form = new MainForm();
+
+        /// <summary>
+        /// New Map of size by size tiles, then this many snakes; made again while a snake starts on
+        /// the food, as one whose tail covers it keeps every path finder from reaching it.
+        /// </summary>
+        public static Driver WithSnakes(string size, int snakes)
+        {
+            while (true)
+            {
+                Driver d = new Driver();
+                d.NewMap(size, size, "10");
+                for (int i = 0; i < snakes; i++)
+                    d.Click("btnAddSnake");
+                if (d.Field<TileMap<SLThTile>>("map")[d.Field<Coordinate>("food")].Value == SLThTile.Food)
+                    return d;
+                d.Dispose();
+            }
+        }
 
         public ToolStripItem Item(string name)
         {
@@ -47,6 +67,12 @@ namespace GameFX_Sample_Program.Tests
         public void Tick()
         {
             Call("timer_Tick", EventArgs.Empty);
+        }
+
+        /// <summary>How many units a snake has, the head and tail included.</summary>
+        public static int Units(Snake snake)
+        {
+            return ((ICollection)typeof(Snake).GetField("_snake", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(snake)).Count;
         }
 
         public void Dispose()

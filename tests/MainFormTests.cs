@@ -1,4 +1,8 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
+using TorteriaSoftware.GameFX.PathFinding;
 using TorteriaSoftware.GameFX.TileMap;
 using Xunit;
 
@@ -6,6 +10,13 @@ namespace GameFX_Sample_Program.Tests
 {
     public class MainFormTests
     {
+        static SLThTile[] Cells(TileMap<SLThTile> map)
+        {
+            return (from y in Enumerable.Range(0, map.Height)
+                    from x in Enumerable.Range(0, map.Width)
+                    select map[(ushort)x, (ushort)y].Value).ToArray();
+        }
+
         [Fact]
         public void NewMapMakesAFloorMapOfTheBoxesSizeWithOneFood()
         {
@@ -16,11 +27,136 @@ namespace GameFX_Sample_Program.Tests
                 TileMap<SLThTile> map = d.Field<TileMap<SLThTile>>("map");
                 Assert.Equal(30, map.Width);
                 Assert.Equal(20, map.Height);
-                SLThTile[] cells = (from y in Enumerable.Range(0, 20)
-                                    from x in Enumerable.Range(0, 30)
-                                    select map[(ushort)x, (ushort)y].Value).ToArray();
+                SLThTile[] cells = Cells(map);
                 Assert.Equal(1, cells.Count(v => v == SLThTile.Food));
                 Assert.Equal(599, cells.Count(v => v == SLThTile.Floor));
+
+                // Food can land on any cell, the last row and column too.
+                HashSet<Coordinate> foods = new HashSet<Coordinate>();
+                for (int i = 0; i < 60; i++)
+                {
+                    d.NewMap("2", "2", "12");
+                    foods.Add(d.Field<Coordinate>("food"));
+                }
+                Assert.Equal(4, foods.Count);
+            }
+        }
+
+        [Fact]
+        public void AddSnakeBeforeNewMapDoesNothing()
+        {
+            using (Driver d = new Driver())
+            {
+                d.Click("btnAddSnake");
+
+                Assert.Empty(d.Field<List<Snake>>("snakeList"));
+                Assert.False(d.Field<Timer>("timer").Enabled);
+            }
+        }
+
+        [Fact]
+        public void AddedSnakesReachTheFoodAgainAndAgain()
+        {
+            using (Driver d = Driver.WithSnakes("15", 3))
+            {
+                List<Snake> snakes = d.Field<List<Snake>>("snakeList");
+                List<SimplePathFinder<SLThTile>> pathFinders = d.Field<List<SimplePathFinder<SLThTile>>>("pathFinderList");
+                Assert.Equal(3, snakes.Count);
+                Assert.Equal(3, pathFinders.Count);
+                Assert.True(d.Field<Timer>("timer").Enabled);
+                TileMap<SLThTile> map = d.Field<TileMap<SLThTile>>("map");
+                // Growing snakes can wall the food in, so these keep their length.
+                d.Click("btnAutoGrow");
+
+                int[] meals = new int[3];
+                for (int tick = 0; tick < 3000 && meals.Min() < 2; tick++)
+                {
+                    Coordinate food = d.Field<Coordinate>("food");
+                    for (int i = 0; i < 3; i++)
+                        if (snakes[i].HeadCoordinate == food)
+                            meals[i]++;
+                    d.Tick();
+                    food = d.Field<Coordinate>("food");
+                    Assert.True(map[food].Value == SLThTile.Food || snakes.Any(s => s.HeadCoordinate == food));
+                    Assert.All(pathFinders, p => Assert.Equal(food, p.End));
+                }
+                Assert.True(meals.Min() >= 2, "meals: " + string.Join(", ", meals));
+            }
+        }
+
+        /// <summary>Ticks until the food has moved this many times.</summary>
+        static void Eat(Driver d, int meals)
+        {
+            for (int tick = 0; meals > 0; tick++)
+            {
+                Assert.True(tick < 1000, "the snake did not reach the food");
+                Coordinate food = d.Field<Coordinate>("food");
+                d.Tick();
+                if (d.Field<Coordinate>("food") != food)
+                    meals--;
+            }
+        }
+
+        [Fact]
+        public void AutoGrowGrowsASnakeOneUnitAMealOnlyWhileChecked()
+        {
+            using (Driver d = Driver.WithSnakes("12", 1))
+            {
+                Snake snake = d.Field<List<Snake>>("snakeList")[0];
+
+                Eat(d, 2);
+                Assert.Equal(4, Driver.Units(snake));
+
+                d.Click("btnAutoGrow");
+                Eat(d, 2);
+                Assert.Equal(4, Driver.Units(snake));
+            }
+        }
+
+        [Fact]
+        public void RemoveSnakeTakesTheNewestSnakeOffAndResetsTheMap()
+        {
+            using (Driver d = new Driver())
+            {
+                d.Click("btnRemoveSnake");
+                d.NewMap("12", "12", "10");
+                d.Click("btnAddSnake");
+                d.Click("btnAddSnake");
+                List<Snake> snakes = d.Field<List<Snake>>("snakeList");
+                Snake first = snakes[0];
+                d.Tick();
+
+                d.Click("btnRemoveSnake");
+
+                Assert.Equal(new[] { first }, snakes);
+                Assert.Single(d.Field<List<SimplePathFinder<SLThTile>>>("pathFinderList"));
+                TileMap<SLThTile> map = d.Field<TileMap<SLThTile>>("map");
+                Assert.All(Cells(map), v => Assert.Equal(SLThTile.Floor, v));
+                d.Tick();
+                Assert.NotEqual(SLThTile.Floor, map[first.HeadCoordinate].Value);
+            }
+        }
+
+        [Fact]
+        public void ShedSkinCutsSnakesToTwoUnitsAndLeavesSkinsTheyGoRound()
+        {
+            using (Driver d = Driver.WithSnakes("15", 1))
+            {
+                Snake snake = d.Field<List<Snake>>("snakeList")[0];
+                Eat(d, 4);
+                TileMap<SLThTile> map = d.Field<TileMap<SLThTile>>("map");
+                SLThTile[] before = Cells(map);
+
+                d.Click("btnShedSkin");
+
+                Assert.Equal(2, Driver.Units(snake));
+                Assert.Equal(before, Cells(map));
+                for (int tick = 0; tick < 60; tick++)
+                    d.Tick();
+                // Skin cells that the snake stepped on would now hold other snake pieces or floor.
+                SLThTile[] after = Cells(map);
+                int skin = Enumerable.Range(0, before.Length).Count(i => before[i] != SLThTile.Floor && before[i] != SLThTile.Food && before[i] == after[i]);
+                Assert.True(skin >= 4, "the skin is gone: " + skin);
             }
         }
     }
