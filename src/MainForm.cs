@@ -322,6 +322,7 @@ namespace GameFX_Sample_Program
             gfxEngine.IgnoreUnkownTileData = true;
             gfxEngine.DefaultColor = Color.DarkCyan;
             InitColorDictionary();
+            InitImageDictionary();
 
             // Random.Next excludes its upper bound, so food can land on any cell.
             food = new Coordinate((ushort)rnd.Next(0, map.Width), (ushort)rnd.Next(0, map.Height));
@@ -457,8 +458,7 @@ namespace GameFX_Sample_Program
             if (btnBitmapGfx.Checked)
             {
                 MessageBox.Show("Bitmaps are required.", "Notice", MessageBoxButtons.OK);
-                // Bitmaps are turned on without loading any here; InitImageDictionary is never
-                // called in the code shown.
+                // The bitmaps were loaded by InitImageDictionary when the map was made.
                 gfxEngine.UsePrimitiveGraphics = false;
             }
             else
@@ -497,9 +497,8 @@ namespace GameFX_Sample_Program
                 int x = e.X / int.Parse(txtBoxTileSize.Text);
                 int y = e.Y / int.Parse(txtBoxTileSize.Text);
 
-                // Negative positions are not rejected here, only ones past the right or bottom
-                // edge.
-                if (x > map.Width - 1 || y > map.Height - 1)
+                // Positions past any edge of the board are rejected.
+                if (x < 0 || y < 0 || x > map.Width - 1 || y > map.Height - 1)
                     return;
 
                 map[(ushort)x, (ushort)y].Value = SLTh.Wall;

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using TorteriaSoftware.GameFX.PathFinding;
 using TorteriaSoftware.GameFX.TileMap;
@@ -157,6 +159,109 @@ namespace GameFX_Sample_Program.Tests
                 SLThTile[] after = Cells(map);
                 int skin = Enumerable.Range(0, before.Length).Count(i => before[i] != SLThTile.Floor && before[i] != SLThTile.Food && before[i] == after[i]);
                 Assert.True(skin >= 4, "the skin is gone: " + skin);
+            }
+        }
+    
+        [Fact]
+        public void BitmappedGraphicsShowsTheNoticeThenDrawsFromTheBitmapsUntilUnchecked()
+        {
+            using (Driver d = new Driver())
+            {
+                d.NewMap("10", "10", "10");
+                GraphicsEngine<SLThTile> engine = d.Field<GraphicsEngine<SLThTile>>("gfxEngine");
+                Assert.Equal(18, engine.ImageDictionary.Count);
+                List<string> notices = new List<string>();
+                Timer closer = new Timer { Interval = 100 };
+                closer.Tick += delegate
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != d.Form).ToList())
+                    {
+                        notices.Add(form.Text);
+                        form.Close();
+                    }
+                };
+                closer.Start();
+
+                d.Click("btnBitmapGfx");
+                closer.Dispose();
+                Assert.Equal(new[] { "Notice" }, notices);
+                Assert.False(engine.UsePrimitiveGraphics);
+
+                d.Click("btnBitmapGfx");
+                Assert.True(engine.UsePrimitiveGraphics);
+            }
+        }
+
+        [Fact]
+        public void GridSwitchesTheRenderStyleBothWays()
+        {
+            using (Driver d = new Driver())
+            {
+                d.NewMap("10", "10", "10");
+                GraphicsEngine<SLThTile> engine = d.Field<GraphicsEngine<SLThTile>>("gfxEngine");
+
+                d.Click("btnGrid");
+                Assert.Equal(RenderStyle.Default, engine.RenderStyle);
+                d.Click("btnGrid");
+                Assert.Equal(RenderStyle.Seamless, engine.RenderStyle);
+            }
+        }
+
+        [Fact]
+        public void PaintRedrawsTheBoard()
+        {
+            using (Driver d = new Driver())
+            {
+                d.Form.Show();
+                d.NewMap("10", "10", "10");
+                Panel panel = d.Field<Panel>("panel");
+                using (Graphics g = panel.CreateGraphics())
+                    g.Clear(Color.White);
+
+                panel.Refresh();
+
+                using (Bitmap shot = new Bitmap(1, 1))
+                {
+                    using (Graphics g = Graphics.FromImage(shot))
+                        g.CopyFromScreen(panel.PointToScreen(new Point(55, 55)), Point.Empty, shot.Size);
+                    Assert.Equal(Color.Black.ToArgb(), shot.GetPixel(0, 0).ToArgb());
+                }
+            }
+        }
+
+        [Fact]
+        public void SpeedSetsTheTimerIntervalFromAPositiveNumberOnly()
+        {
+            using (Driver d = new Driver())
+            {
+                d.Item("txtBoxSpeed").Text = "250";
+                Assert.Equal(250, d.Field<Timer>("timer").Interval);
+
+                d.Item("txtBoxSpeed").Text = "fast";
+                d.Item("txtBoxSpeed").Text = "0";
+                Assert.Equal(250, d.Field<Timer>("timer").Interval);
+            }
+        }
+
+        [Fact]
+        public void DraggingWithTheLeftButtonDrawsWallsOnTheBoardOnly()
+        {
+            using (Driver d = new Driver())
+            {
+                d.NewMap("10", "10", "10");
+                TileMap<SLThTile> map = d.Field<TileMap<SLThTile>>("map");
+                Panel panel = d.Field<Panel>("panel");
+                MethodInfo onMouseMove = typeof(Control).GetMethod("OnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance);
+                SLThTile[] before = Cells(map);
+
+                onMouseMove.Invoke(panel, new object[] { new MouseEventArgs(MouseButtons.None, 0, 57, 23, 0) });
+                onMouseMove.Invoke(panel, new object[] { new MouseEventArgs(MouseButtons.Left, 0, -15, 23, 0) });
+                onMouseMove.Invoke(panel, new object[] { new MouseEventArgs(MouseButtons.Left, 0, 57, -15, 0) });
+                Assert.Equal(before, Cells(map));
+
+                onMouseMove.Invoke(panel, new object[] { new MouseEventArgs(MouseButtons.Left, 0, 57, 23, 0) });
+                Assert.Equal(SLThTile.Wall, map[5, 2].Value);
+                Assert.Equal(before.Length - 1, Cells(map).Zip(before, (a, b) => a == b).Count(same => same));
             }
         }
     }
