@@ -72,7 +72,7 @@ namespace GameFX_Sample_Program
         public Snake(Coordinate c, SnakeDirection d)
             :this()
         {
-            // SnakeDirection values 1 to 4 match the SnakeHead tile values, so the direction cast
+            // SnakeDirection values 1 to 4 match the Head tile values, so the direction cast
             // straight to a head tile.
             _snake.AddFirst(new Tile<SLThTile>(c, (SLThTile)d));
             _prevDir = _currDir = d;

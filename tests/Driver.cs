@@ -12,7 +12,7 @@ namespace GameFX_Sample_Program.Tests
 {
     /// <summary>
     /// Drives a MainForm as Program makes it: its tool strip's items by Name, its private state
-    /// and handlers by reflection.
+    /// and timer handler by reflection.
     /// </summary>
     sealed class Driver : IDisposable
     {
@@ -59,14 +59,10 @@ namespace GameFX_Sample_Program.Tests
             return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
         }
 
-        public void Call(string handler, EventArgs e)
-        {
-            typeof(MainForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Form, new object[] { null, e });
-        }
-
+        /// <summary>One tick of the form's timer, through its own handler.</summary>
         public void Tick()
         {
-            Call("timer_Tick", EventArgs.Empty);
+            typeof(MainForm).GetMethod("timer_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Form, new object[] { null, EventArgs.Empty });
         }
 
         /// <summary>How many units a snake has, the head and tail included.</summary>
