@@ -252,14 +252,15 @@ namespace GameFX_Sample_Program.Tests
                 TileMap<SLThTile> map = d.Field<TileMap<SLThTile>>("map");
                 Panel panel = d.Field<Panel>("panel");
                 MethodInfo onMouseMove = typeof(Control).GetMethod("OnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance);
+                Action<MouseButtons, int, int> move = (button, x, y) => onMouseMove.Invoke(panel, new object[] { new MouseEventArgs(button, 0, x, y, 0) });
                 SLThTile[] before = Cells(map);
 
-                onMouseMove.Invoke(panel, new object[] { new MouseEventArgs(MouseButtons.None, 0, 57, 23, 0) });
-                onMouseMove.Invoke(panel, new object[] { new MouseEventArgs(MouseButtons.Left, 0, -15, 23, 0) });
-                onMouseMove.Invoke(panel, new object[] { new MouseEventArgs(MouseButtons.Left, 0, 57, -15, 0) });
+                move(MouseButtons.None, 57, 23);
+                move(MouseButtons.Left, -15, 23);
+                move(MouseButtons.Left, 57, -15);
                 Assert.Equal(before, Cells(map));
 
-                onMouseMove.Invoke(panel, new object[] { new MouseEventArgs(MouseButtons.Left, 0, 57, 23, 0) });
+                move(MouseButtons.Left, 57, 23);
                 Assert.Equal(SLThTile.Wall, map[5, 2].Value);
                 Assert.Equal(before.Length - 1, Cells(map).Zip(before, (a, b) => a == b).Count(same => same));
             }
