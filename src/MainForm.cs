@@ -305,8 +305,14 @@ namespace GameFX_Sample_Program
 
         private void btnNewMap_Click(object sender, EventArgs e)
         {
-            // Width and height are parsed as int here but as ushort below, so a value outside the
-            // ushort range throws there.
+            // Empty, non-numeric or out of range text, or a zero width or height, leaves the old map
+            // in place.
+            ushort width, height;
+            byte tileSize;
+            if (!ushort.TryParse(txtBoxWidth.Text, out width) || !ushort.TryParse(txtBoxHeight.Text, out height) ||
+                !byte.TryParse(txtBoxTileSize.Text, out tileSize) || width == 0 || height == 0)
+                return;
+
             SLTh[] tiles = new SLTh[int.Parse(txtBoxWidth.Text) * int.Parse(txtBoxHeight.Text)];
 
             for (int i = 0; i < tiles.Length; i++)
@@ -314,6 +320,9 @@ namespace GameFX_Sample_Program
 
             map = new TileMap<SLTh>(ushort.Parse(txtBoxWidth.Text),
                 ushort.Parse(txtBoxHeight.Text), tiles);
+            // The old snakes and their path finders belong to the old map.
+            snakeList.Clear();
+            pathFinderList.Clear();
 
             // Both tile dimensions come from the one tile size box, so tiles are always square.
             gfxEngine = new GraphicsEngine<SLTh>(map, panel.CreateGraphics(),
@@ -407,8 +416,7 @@ namespace GameFX_Sample_Program
                         snakeList[i].Grow(1);
                 }
 
-                // When no path is found, next stays at 0,0 and the direction is set from that
-                // point instead.
+                // When no path is found, the snake reverses and keeps its current heading.
                 Coordinate next = new Coordinate();
 
                 try
@@ -418,6 +426,7 @@ namespace GameFX_Sample_Program
                 catch (PathNotFoundException)
                 {
                     snakeList[i].Reverse();
+                    next = snakeList[i].HeadCoordinate;
                 }
 
                 // Only a move in a straight line to a neighbour changes direction; otherwise the
@@ -455,6 +464,9 @@ namespace GameFX_Sample_Program
 
         private void btnBitmapGfx_CheckedChanged(object sender, EventArgs e)
         {
+            if (gfxEngine == null)
+                return;
+
             if (btnBitmapGfx.Checked)
             {
                 MessageBox.Show("Bitmaps are required.", "Notice", MessageBoxButtons.OK);
@@ -469,6 +481,9 @@ namespace GameFX_Sample_Program
 
         private void btnGrid_CheckedChanged(object sender, EventArgs e)
         {
+            if (gfxEngine == null)
+                return;
+
             if (btnGrid.Checked)
                 gfxEngine.RenderStyle = RenderStyle.Default;
             else
@@ -476,7 +491,8 @@ namespace GameFX_Sample_Program
 
             // The panel is cleared first because seamless tiles leave the old grid lines on screen
             // otherwise.
-            panel.CreateGraphics().Clear(Color.White);
+            using (Graphics g = panel.CreateGraphics())
+                g.Clear(Color.White);
             gfxEngine.DrawAllTiles();
         }
 
@@ -493,9 +509,14 @@ namespace GameFX_Sample_Program
                 if (map == null)
                     return;
 
+                // Empty, non-numeric, zero or negative tile size text draws no wall.
+                int tileSize;
+                if (!int.TryParse(txtBoxTileSize.Text, out tileSize) || tileSize <= 0)
+                    return;
+
                 // Pixel to tile index: with tile size 10, a point at 57,23 is tile 5,2.
-                int x = e.X / int.Parse(txtBoxTileSize.Text);
-                int y = e.Y / int.Parse(txtBoxTileSize.Text);
+                int x = e.X / tileSize;
+                int y = e.Y / tileSize;
 
                 // Positions past any edge of the board are rejected.
                 if (x < 0 || y < 0 || x > map.Width - 1 || y > map.Height - 1)

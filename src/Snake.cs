@@ -76,6 +76,7 @@ namespace GameFX_Sample_Program
             // straight to a head tile.
             _snake.AddFirst(new Tile<SLThTile>(c, (SLThTile)d));
             _prevDir = _currDir = d;
+            _length = 2;
             switch (d)
             {
                 case SnakeDirection.Up:
@@ -231,10 +232,10 @@ namespace GameFX_Sample_Program
                     _unitsToAdd--;
                     _length++;
                 }
+                // Updated only after a move, so the next CalcCellBeforeHead sees the last step's
+                // direction as the previous one and can pick a corner.
+                _prevDir = _currDir;
             }
-            // Updated after the move, so the next CalcCellBeforeHead sees this step's direction as
-            // the previous one and can pick a corner.
-            _prevDir = _currDir;
             _homeMap.Commit();
         }
 
@@ -270,14 +271,14 @@ namespace GameFX_Sample_Program
             SLThTile headBegin;
             SLThTile secondUnitBegin;
             SnakeListSearchResult snakeQuery = FindFirstCellInSnakeOf(head.GetCoordinate());
-            // A null result means the coordinate is no longer in the list, so the saved
-            // under-snake tile is kept as the cell's original contents.
-            if (snakeQuery.Result == null) 
+            // A coordinate held once in the list keeps its saved under-snake tile as the cell's
+            // original contents.
+            if (snakeQuery.IsTail) 
                 headBegin = _underSnake[head.GetCoordinate()];
             else
                 headBegin = snakeQuery.Result.Value;
             snakeQuery = FindFirstCellInSnakeOf(secondUnit.GetCoordinate());
-            if (snakeQuery.Result == null)
+            if (snakeQuery.IsTail)
                 secondUnitBegin = _underSnake[secondUnit.GetCoordinate()];
             else
                 secondUnitBegin = snakeQuery.Result.Value;

@@ -24,9 +24,17 @@ namespace GameFX_Sample_Program.Tests
         {
             using (Driver d = new Driver())
             {
+                d.NewMap("12", "12", "10");
+                d.Click("btnAddSnake");
                 d.NewMap("30", "20", "12");
 
+                // The snake and its path finder went with the old map.
+                Assert.Empty(d.Field<List<Snake>>("snakeList"));
+                Assert.Empty(d.Field<List<SimplePathFinder<SLThTile>>>("pathFinderList"));
                 TileMap<SLThTile> map = d.Field<TileMap<SLThTile>>("map");
+                d.NewMap("", "20", "12");
+                d.NewMap("0", "20", "12");
+                Assert.Same(map, d.Field<TileMap<SLThTile>>("map"));
                 Assert.Equal(30, map.Width);
                 Assert.Equal(20, map.Height);
                 SLThTile[] cells = Cells(map);
@@ -167,9 +175,6 @@ namespace GameFX_Sample_Program.Tests
         {
             using (Driver d = new Driver())
             {
-                d.NewMap("10", "10", "10");
-                GraphicsEngine<SLThTile> engine = d.Field<GraphicsEngine<SLThTile>>("gfxEngine");
-                Assert.Equal(18, engine.ImageDictionary.Count);
                 List<string> notices = new List<string>();
                 Timer closer = new Timer { Interval = 100 };
                 closer.Tick += delegate
@@ -181,6 +186,12 @@ namespace GameFX_Sample_Program.Tests
                     }
                 };
                 closer.Start();
+                // Before New Map there is nothing to draw.
+                d.Click("btnBitmapGfx");
+                d.Click("btnBitmapGfx");
+                d.NewMap("10", "10", "10");
+                GraphicsEngine<SLThTile> engine = d.Field<GraphicsEngine<SLThTile>>("gfxEngine");
+                Assert.Equal(18, engine.ImageDictionary.Count);
 
                 d.Click("btnBitmapGfx");
                 closer.Dispose();
@@ -197,6 +208,9 @@ namespace GameFX_Sample_Program.Tests
         {
             using (Driver d = new Driver())
             {
+                // Before New Map there is nothing to draw.
+                d.Click("btnGrid");
+                d.Click("btnGrid");
                 d.NewMap("10", "10", "10");
                 GraphicsEngine<SLThTile> engine = d.Field<GraphicsEngine<SLThTile>>("gfxEngine");
 

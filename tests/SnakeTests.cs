@@ -23,6 +23,7 @@ namespace GameFX_Sample_Program.Tests
         {
             TileMap<T> map = FloorMap(5, 6);
             Snake snake = new Snake(new Coordinate(1, 4), SnakeDirection.Up, false, map);
+            Assert.Equal(2, snake.Length);
             snake.Grow(1);
             snake.Grow(1);
 
@@ -39,6 +40,8 @@ namespace GameFX_Sample_Program.Tests
             Assert.Equal(new Coordinate(3, 3), snake.HeadCoordinate);
             Assert.Equal(T.BodyLeftRight, map[2, 3].Value);
             Assert.Equal(new[] { T.Floor, T.Floor, T.Floor, T.BodyCornerUL, T.TailDown, T.Floor }, Column(map, 1));
+            Assert.Equal(4, snake.Length);
+            Assert.Throws<InvalidOperationException>(() => snake.Clone());
         }
 
         [Fact]
@@ -105,8 +108,10 @@ namespace GameFX_Sample_Program.Tests
             Assert.Equal(2, Driver.Units(snake));
 
             snake.IncrementForward();
+            snake.IncrementForward();
             Assert.Equal(2, Driver.Units(snake));
-            Assert.Equal(new[] { T.Floor, T.HeadUp, T.TailDown, T.BodyUpDown, T.BodyUpDown, T.BodyUpDown, T.TailDown }, Column(map, 2));
+            // The two kept cells get back the floor that lay under them.
+            Assert.Equal(new[] { T.HeadUp, T.TailDown, T.Floor, T.Floor, T.BodyUpDown, T.BodyUpDown, T.TailDown }, Column(map, 2));
         }
     }
 }
