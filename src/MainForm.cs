@@ -313,20 +313,19 @@ namespace GameFX_Sample_Program
                 !byte.TryParse(txtBoxTileSize.Text, out tileSize) || width == 0 || height == 0)
                 return;
 
-            SLTh[] tiles = new SLTh[int.Parse(txtBoxWidth.Text) * int.Parse(txtBoxHeight.Text)];
+            SLTh[] tiles = new SLTh[width * height];
 
             for (int i = 0; i < tiles.Length; i++)
                 tiles[i] = SLTh.Floor;
 
-            map = new TileMap<SLTh>(ushort.Parse(txtBoxWidth.Text),
-                ushort.Parse(txtBoxHeight.Text), tiles);
+            map = new TileMap<SLTh>(width, height, tiles);
             // The old snakes and their path finders belong to the old map.
             snakeList.Clear();
             pathFinderList.Clear();
 
             // Both tile dimensions come from the one tile size box, so tiles are always square.
             gfxEngine = new GraphicsEngine<SLTh>(map, panel.CreateGraphics(),
-                byte.Parse(txtBoxTileSize.Text), byte.Parse(txtBoxTileSize.Text), RenderMode.Tile);
+                tileSize, tileSize, RenderMode.Tile);
 
             gfxEngine.IgnoreUnkownTileData = true;
             gfxEngine.DefaultColor = Color.DarkCyan;
