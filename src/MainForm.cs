@@ -416,7 +416,7 @@ namespace GameFX_Sample_Program
                 }
 
                 // When no path is found, the snake reverses and keeps its current heading.
-                Coordinate next = new Coordinate();
+                Coordinate next;
 
                 try
                 {
